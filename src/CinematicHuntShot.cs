@@ -22,5 +22,6 @@ public class CinematicHuntShot : MonoBehaviour
 
     public void PlayGunshot ()
     {
+        SoundManager.Instance.PlayOneShot("audio/sfx_gunshot");
     }
 }

@@ -41,6 +41,13 @@ public class HintSystem : MonoBehaviour {
 		// The first hint is always available.
 		UnlockHint(m_currentHintIndex);
 
+		// Hints whose events are saved as complete are completed again, in story order.
+		for (int i = 0; i < m_hints.Count; i++) {
+			if (Model.Instance.IsEventComplete(m_hints[i].requiredEventIdentifier)) {
+				HintComplete(i);
+			}
+		}
+
 		EventManager.Instance.AddListener (OnGameEvent);
 	}
 
@@ -57,8 +64,7 @@ public class HintSystem : MonoBehaviour {
 		GameButton gameButton = button.GetComponent<GameButton>();
 		gameButton.buttonID = hintIndex;
 		gameButton.onPressedIndex = OnHintPressed;
-		// Every button starts on the unavailable icon, even one that is unlocked.
-		gameButton.SetIcon(hintUnavailableIcon);
+		gameButton.SetIcon(unlocked ? hintIcons[hintIndex] : hintUnavailableIcon);
 
 		Hint hint = new Hint(_eventId, _hintImagePath, hintIcons[hintIndex], gameButton, unlocked);
 		m_hints.Add(hint);

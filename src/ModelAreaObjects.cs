@@ -154,6 +154,18 @@ public struct EntityData
 }
 
 /// <summary>
+/// EntityState data structure.
+/// </summary>
+[System.Serializable]
+public struct EntityState
+{
+    /// <summary>
+    /// The identifier the entity's state is chosen by.
+    /// </summary>
+    public string uniqueIdentifier;
+}
+
+/// <summary>
 /// Data structure for storing act data.
 /// </summary>
 [System.Serializable]

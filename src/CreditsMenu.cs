@@ -1,0 +1,6 @@
+/// <summary>
+/// The credits pop-up.
+/// </summary>
+public class CreditsMenu : MenuPopup
+{
+}
