@@ -88,6 +88,10 @@ namespace UnityEngine
                 }
                 Component copy = (Component)component.MemberwiseClone();
                 copy.m_awoken = copy.m_started = false;
+                if (copy is Animator animator)
+                {
+                    animator.bools = new Dictionary<string, bool>(animator.bools);
+                }
                 clone.m_components.Add(copy);
                 _map[component] = copy;
                 _clones.Add(copy);

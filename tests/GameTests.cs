@@ -26,6 +26,8 @@ public class GameTests : TestBase
         HintButtons[1].SendMessage("OnPressed");
         Assert.False(Find("hint_window").activeSelf);
 
+        // Completing an event again changes nothing.
+        Model.Instance.EventComplete(Events.EVENT_ID_C1A1_SUITCASES);
         Model.Instance.EventComplete(Events.EVENT_ID_C1A1_SUITCASES);
         Assert.Equal(0.4f, HintIcon(0).color.a);
         Assert.Equal("hint_icon_1", HintIcon(1).sprite.name);
@@ -37,6 +39,9 @@ public class GameTests : TestBase
         Assert.False(Find("hint_window").activeSelf);
         Send("hint_system", "OnClosePressed");
         Assert.False(Get<Animator>("hint_system").bools["show"]);
+
+        Model.Instance.EventComplete(Events.EVENT_ID_C1A1_BELL_RUNG);
+        Assert.Equal("hint_icon_2", HintIcon(2).sprite.name);
     }
 
     [Fact]

@@ -108,11 +108,14 @@ public class MenuTests : TestBase
     [Fact]
     public void ActsLoadTheirScenes()
     {
+        PlayerPrefs.SetString("inventory", "item_key");
+        Model.Instance.Load();
         Model.Instance.EventComplete(Events.EVENT_ID_C1A1_SUITCASES);
         Load("mainmenu");
         Send("menu", "OnAct1Pressed");
         Assert.Equal("c1a1_intro", SceneManager.GetActiveScene().name);
         Assert.False(Model.Instance.IsEventComplete(Events.EVENT_ID_C1A1_SUITCASES));
+        Assert.Equal("", PlayerPrefs.GetString("inventory"));
 
         Load("mainmenu");
         Send("menu", "OnAct3Pressed");
@@ -150,9 +153,12 @@ public class MenuTests : TestBase
         Assert.Equal("chk_music_off", Get<Image>("chk_music").sprite.name);
         Assert.Equal("chk_sfx_off", Get<Image>("chk_sfx").sprite.name);
 
-        // Escape closes the pop-up, not the menu; once it has gone, the menu takes Escape again.
+        // Escape closes the pop-up, silently now, not the menu; once it has gone, the menu takes
+        // Escape again.
+        m_output.Clear();
         Key(KeyCode.Escape);
         Assert.Equal("hide", Get<Animator>("settings_menu(Clone)").lastTrigger);
+        Assert.DoesNotContain("sound: audio/sfx_button_press", m_output);
         Assert.Empty(AndroidJavaObject.calls);
         Send("settings_menu(Clone)", "OnAnimationHideComplete");
         Assert.Null(Find("settings_menu(Clone)"));
