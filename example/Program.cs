@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Program
@@ -20,7 +21,11 @@ public static class Program
         }
 
         Scenes.Setup();
-        UnityEngine.SceneManagement.SceneManager.LoadScene("mainmenu");
+        if (RemoteSettings.values.ContainsKey("platform"))
+        {
+            Application.platform = Enum.Parse<RuntimePlatform>(RemoteSettings.values["platform"]);
+        }
+        SceneManager.LoadScene("mainmenu");
         Engine.Frame(FRAME_TIME);
 
         string line;
@@ -67,6 +72,12 @@ public static class Program
                 return 1;
             case "frame":
                 return _words.Length > 1 ? int.Parse(_words[1]) : 1;
+            case "load":
+                // As the game does at a chapter's end: TO_LEVEL_SELECT or TO_CREDITS, then the menu.
+                Mainmenu.TO_LEVEL_SELECT = _words.Length > 2 && _words[2] == "TO_LEVEL_SELECT";
+                Mainmenu.TO_CREDITS = _words.Length > 2 && _words[2] == "TO_CREDITS";
+                SceneManager.LoadScene(_words[1]);
+                return 1;
             case "event":
                 Model.Instance.EventComplete(_words[1]);
                 return 1;

@@ -109,6 +109,7 @@ public static class Scenes
         GameObject hintMenu = Root("hint_menu", typeof(Animator), typeof(HintMenu));
         hintMenu.GetComponent<HintMenu>().btnPointsOfInterest = Child("btn_points_of_interest", hintMenu, typeof(Button)).GetComponent<Button>();
         hintMenu.GetComponent<HintMenu>().txtPointsOfInterest = Child("txt_points_of_interest", hintMenu, typeof(Text)).GetComponent<Text>();
+        hintMenu.GetComponent<HintMenu>().txtPointsOfInterest.text = "POINTS OF INTEREST";
         hintMenu.GetComponent<HintMenu>().Initialize(() => Engine.Print("callback: hint menu closed"));
         hintMenu.SetActive(true);
 
