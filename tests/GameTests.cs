@@ -130,7 +130,8 @@ public class GameTests : TestBase
         Assert.DoesNotContain("callback: dialogue complete", m_output);
 
         Send("dialogue_box", "HandleClick");
-        Assert.Contains("callback: dialogue complete", m_output);
+        Send("dialogue_box", "HandleClick");
+        Assert.Single(m_output.FindAll(l => l == "callback: dialogue complete"));
         Assert.Equal(0.25f, dialogue.color.a);
         Get<CinematicDialogueBox>("dialogue_box").Close();
         Assert.False(Get<Animator>("dialogue_box").bools["show"]);
