@@ -42,6 +42,7 @@ public class CinematicDialogueBox : MonoBehaviour
     {
         m_dialogue = _dialogue;
         txtName.text = _name;
+        txtName.color = _nameColour;
 
         txtDialogue.text = string.Empty;
         m_currentDialogueIndex = 0;

@@ -109,6 +109,12 @@ public class HintSystem : MonoBehaviour {
 	void HintComplete(int _index) {
 		Hint hint = m_hints[_index];
 
+		// A hint completes once.
+		if (hint.complete) {
+			return;
+		}
+		hint.complete = true;
+
 		if (!hint.unlocked) {
 			hint.unlocked = true;
 			hint.gameButton.SetIcon(hint.iconSprite);
@@ -121,9 +127,9 @@ public class HintSystem : MonoBehaviour {
 		// set hint to be in button, in order it happened
 		hint.gameButton.transform.SetSiblingIndex(m_currentHintIndex);
 
-		// if this hint is the current index, unlock the next and increment
-		if (m_currentHintIndex == _index && m_currentHintIndex + 1 < m_hints.Count) {
-			UnlockHint(m_currentHintIndex + 1);
+		// unlock the hint after this one, and increment
+		if (_index + 1 < m_hints.Count) {
+			UnlockHint(_index + 1);
 		} 
 
 		m_currentHintIndex++;
@@ -149,6 +155,7 @@ public class HintSystem : MonoBehaviour {
 		public GameButton gameButton;
 		public Sprite iconSprite;
 		public bool unlocked;
+		public bool complete;
 
 		public Hint(string _requiredEventIdentifier, string _hintImagePath, Sprite _sprite, GameButton _button, bool _unlocked) {
 			requiredEventIdentifier = _requiredEventIdentifier;
@@ -156,6 +163,7 @@ public class HintSystem : MonoBehaviour {
 			iconSprite = _sprite;
 			gameButton = _button;
 			unlocked = _unlocked;
+			complete = false;
 		}
 	}
 }

@@ -56,12 +56,16 @@ public class GameTests : TestBase
         Assert.Equal(1f, HintIcon(2).color.a);
         Assert.Equal("hint_unavailable", HintIcon(3).sprite.name);
 
-        // A later hint's event completes it alone; the one after it stays locked.
+        // A later hint's event completes it and unlocks the one after it, once; the chain before it holds.
         Model.Instance.EventComplete(Events.EVENT_ID_C1A2_FIREPLACE);
+        EventManager.Instance.SendEvent(new GameEvent(GameEvent.GameEventType.EVENT_EVENT_COMPLETE, Events.EVENT_ID_C1A2_FIREPLACE));
         Assert.Equal("hint_icon_4", HintIcon(4).sprite.name);
         Assert.Equal("hint_unavailable", HintIcon(3).sprite.name);
-        Assert.Equal("hint_unavailable", HintIcon(5).sprite.name);
+        Assert.Equal("hint_icon_5", HintIcon(5).sprite.name);
         Assert.Same(HintButtons[4].transform, Find("hint_buttons").transform.GetChild(2));
+        Model.Instance.EventComplete(Events.EVENT_ID_C1A1_BASEMENT_UNLOCKED);
+        Assert.Equal("hint_icon_3", HintIcon(3).sprite.name);
+        Assert.Same(HintButtons[2].transform, Find("hint_buttons").transform.GetChild(3));
     }
 
     [Fact]
