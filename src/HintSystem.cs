@@ -58,7 +58,7 @@ public class HintSystem : MonoBehaviour {
 		// Hints whose events are already saved as complete start unlocked.
 		bool unlocked = Model.Instance.IsEventComplete(_eventId);
 
-		GameObject button = GameObject.Instantiate(hintButtonPrefab) as GameObject;
+		GameObject button = GameObject.Instantiate(hintButtonPrefab);
 		button.transform.SetParent(hintButtonContainer);
 
 		GameButton gameButton = button.GetComponent<GameButton>();
