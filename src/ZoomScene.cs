@@ -12,9 +12,7 @@ public class ZoomScene : MonoBehaviour {
 
 		// Set the color of its SpriteMask material as alpha most as possible :)
 		SpriteMask mask = GetComponent<SpriteMask>();
-		Material aux = mask.material;
-		aux.color = new Color(1f, 1f, 1f, 0.1f);
-		mask.material = aux;
+		mask.material.color = new Color(1f, 1f, 1f, 0.1f);
 
 		// Listen to background colliders events
 		backgroundCollider.onClickCallback = OnBackgroundPressed;
